@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class af : MonoBehaviour
+{
+    public static bool gamePaused;
+}
