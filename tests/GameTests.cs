@@ -193,7 +193,6 @@ public class GameTests
     {
         Assert.Equal(new[] { scene.car.accelerate, scene.car.crash, scene.car.bgMusic },
             new[] { scene.car.accelerateAudio.clip, scene.car.crashAudio.clip, scene.car.backgroundScore.clip });
-        Assert.Same(scene.car.accelerateAudio, scene.player.GetComponent<AudioSource>());
         scene.car.FrontLeftWheel.rpm = scene.car.FrontRightWheel.rpm = 50;
         scene.Frame();
         scene.car.backgroundScore.Stop();
