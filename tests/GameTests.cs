@@ -95,7 +95,6 @@ public class GameTests
         scene.Frame();
         Assert.Equal(40, car.position.z);
         af.gamePaused = false;
-        DirectionScript.wrongDirection = false;
         GUI.click = scene.ResetButton;
         scene.Frame();
         Assert.Equal(0, car.position.z);

@@ -7,7 +7,6 @@ public class RaceScene
     public readonly GameObject[] enemies = new GameObject[4];
     public readonly Material[] mats = new Material[5];
     public readonly Transform[] safePoints = new Transform[3];
-    public readonly ColliderFriction friction;
     public readonly DirectionScript direction;
     public readonly PlayerCar_Script car;
     public readonly CarSelection carSelection;
@@ -33,8 +32,7 @@ public class RaceScene
 
         player.AddComponent<Rigidbody>();
         player.AddComponent<Collider>();
-        friction = player.AddComponent<ColliderFriction>();
-        friction.frictionValue = 0.8f;
+        player.AddComponent<ColliderFriction>().frictionValue = 0.8f;
         player.AddComponent<Renderer>();
         player.AddComponent<CarControl>();
         direction = player.AddComponent<DirectionScript>();
