@@ -81,8 +81,15 @@ public class GameTests
     [Fact]
     public void Reset_IsRefusedFor150FramesAndFromTheButtonWhilePaused()
     {
+        // No safe point within 150: nothing moves and no cooldown starts.
+        car.position = new Vector3(160, 0, 0);
         Input.keyDown = KeyCode.R;
         scene.Frame();
+        Assert.Equal(160, car.position.x);
+        car.position = new Vector3(0, 0, 10);
+        Input.keyDown = KeyCode.R;
+        scene.Frame();
+        Assert.Equal(0, car.position.z);
         car.position = new Vector3(0, 0, 40);
         for (int frame = 2; frame <= 150; frame++)
         {

@@ -57,9 +57,9 @@ public class DirectionScript : MonoBehaviour
             bestDist = dist;
             nearestTransform = stPoint;
         }
-        var angle = (int) Vector3.Angle(((Transform)nearestTransform).transform.forward, transform.forward);
+        var angle = nearestTransform == null ? 0 : (int) Vector3.Angle(((Transform)nearestTransform).transform.forward, transform.forward);
         // The car counts as driving the wrong way when it faces 90 degrees or more away from the
-        // nearest safe point, e.g. 120 degrees.
+        // nearest safe point, e.g. 120 degrees; with no safe point within 200 it does not.
         if (angle >= 90)
             wrongDirection = true;
         else
@@ -79,6 +79,12 @@ public class DirectionScript : MonoBehaviour
                 continue;
             bestDist = dist;
             nearestTransform = stPoint;
+        }
+        // No safe point within 150: nothing to reset to, so no cooldown either.
+        if (nearestTransform == null)
+        {
+            resetNow = true;
+            return;
         }
         transform.position = nearestTransform.position;
         transform.rotation = nearestTransform.rotation;
