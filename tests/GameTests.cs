@@ -13,7 +13,7 @@ public class GameTests
 
     public GameTests()
     {
-        af.gamePaused = false;
+        GamePause.gamePaused = false;
         DirectionScript.wrongDirection = false;
         Input.axes.Clear();
         Input.acceleration = Vector3.zero;
@@ -97,11 +97,11 @@ public class GameTests
             scene.Frame();
         }
         Assert.Equal(40, car.position.z);
-        af.gamePaused = true;
+        GamePause.gamePaused = true;
         GUI.click = scene.ResetButton;
         scene.Frame();
         Assert.Equal(40, car.position.z);
-        af.gamePaused = false;
+        GamePause.gamePaused = false;
         GUI.click = scene.ResetButton;
         scene.Frame();
         Assert.Equal(0, car.position.z);
@@ -215,7 +215,7 @@ public class GameTests
         scene.car.FrontLeftWheel.rpm = scene.car.FrontRightWheel.rpm = 50;
         scene.Frame();
         scene.Frame();
-        af.gamePaused = true;
+        GamePause.gamePaused = true;
         scene.Frame();
         Assert.False(scene.car.accelerateAudio.isPlaying);
         Hit("Terrain");

@@ -103,7 +103,7 @@ public class DirectionScript : MonoBehaviour
             GUI.DrawTexture(new Rect(Screen.width / 2, Screen.height / 2, 60, 60), aTexture);
         // The button is sized at the texture size divided by 1.8. It is still drawn during the
         // cooldown, but clicks do nothing until resetNow is true again.
-        if (!af.gamePaused && GUI.Button(new Rect(Screen.width - resetTexture.width - 20, Screen.height - resetTexture.height / 1.8f - 50, resetTexture.width / 1.8f, resetTexture.height / 1.8f), resetTexture, string.Empty) && resetNow)
+        if (!GamePause.gamePaused && GUI.Button(new Rect(Screen.width - resetTexture.width - 20, Screen.height - resetTexture.height / 1.8f - 50, resetTexture.width / 1.8f, resetTexture.height / 1.8f), resetTexture, string.Empty) && resetNow)
         {
             resetNow = false;
             ResetCar();

@@ -177,7 +177,7 @@ public class PlayerCar_Script : MonoBehaviour
             backgroundScore.Play(); 
         
         //Running Car
-        if (af.gamePaused == false)
+        if (GamePause.gamePaused == false)
         {
             if (EngineRPM >= 200)
             {
@@ -185,7 +185,7 @@ public class PlayerCar_Script : MonoBehaviour
                     accelerateAudio.Play();
             }
         }
-        else if (af.gamePaused == true)
+        else if (GamePause.gamePaused == true)
             accelerateAudio.Stop();
     }
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class af : MonoBehaviour
+public class GamePause : MonoBehaviour
 {
     public static bool gamePaused;
 }
