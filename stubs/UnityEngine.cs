@@ -22,8 +22,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
     }
 
     public class MonoBehaviour : Component
@@ -43,17 +41,12 @@ namespace UnityEngine
             transform = AddComponent<Transform>();
         }
 
-        public Component AddComponent(Type type)
+        public T AddComponent<T>() where T : Component, new()
         {
-            var component = (Component)Activator.CreateInstance(type);
-            component.gameObject = this;
+            var component = new T { gameObject = this };
             components.Add(component);
             return component;
         }
-
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 

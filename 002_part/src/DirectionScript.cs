@@ -38,13 +38,13 @@ public class DirectionScript : MonoBehaviour
         if (resetTime == Time.time)
             resetNow = true;
         // Distance counts only while the gear reads "D" and the car is not driving the wrong way.
-        if (((CarControl)gameObject.GetComponent(typeof(CarControl))).getGear() == "D" && !wrongDirection)
+        if (GetComponent<CarControl>().getGear() == "D" && !wrongDirection)
         {
             distanceCovered++;
             print("Distance Covered: " + distanceCovered);
         }
         else
-            print("Distance Not covered..." + ((CarControl)gameObject.GetComponent(typeof(CarControl))).getGear());
+            print("Distance Not covered..." + GetComponent<CarControl>().getGear());
         Transform nearestTransform = null;
         // Find the nearest position
         float bestDist = 200;
@@ -57,7 +57,7 @@ public class DirectionScript : MonoBehaviour
             bestDist = dist;
             nearestTransform = stPoint;
         }
-        var angle = nearestTransform == null ? 0 : (int) Vector3.Angle(((Transform)nearestTransform).transform.forward, transform.forward);
+        var angle = nearestTransform == null ? 0 : Vector3.Angle(nearestTransform.forward, transform.forward);
         // The car counts as driving the wrong way when it faces 90 degrees or more away from the
         // nearest safe point, e.g. 120 degrees; with no safe point within 200 it does not.
         if (angle >= 90)

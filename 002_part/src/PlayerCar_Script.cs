@@ -47,17 +47,17 @@ public class PlayerCar_Script : MonoBehaviour
     public virtual void Awake()
     {
         //Sound
-        accelerateAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+        accelerateAudio = gameObject.AddComponent<AudioSource>();
         accelerateAudio.loop = true;
         accelerateAudio.playOnAwake = false;
         accelerateAudio.clip = accelerate;
         accelerateAudio.volume = accelarateVolume;
-        crashAudio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+        crashAudio = gameObject.AddComponent<AudioSource>();
         crashAudio.loop = false;
         crashAudio.playOnAwake = false;
         crashAudio.clip = crash;
         crashAudio.volume = crashVolume;
-        backgroundScore = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+        backgroundScore = gameObject.AddComponent<AudioSource>();
         backgroundScore.loop = true;
         backgroundScore.playOnAwake = true;
         backgroundScore.clip = bgMusic;
@@ -72,7 +72,7 @@ public class PlayerCar_Script : MonoBehaviour
         // over.
         centerOfMass.y = -1.5f;
         GetComponent<Rigidbody>().centerOfMass = centerOfMass;
-        thisTransform = (Transform)GetComponent(typeof(Transform));
+        thisTransform = GetComponent<Transform>();
     }
 
     // Update is called once per frame
